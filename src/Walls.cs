@@ -35,6 +35,7 @@ public class Walls : MonoBehaviour
     {
         rect.sizeDelta = faceSize;
         targetSize = escapeSize;
+        ifLose = false;
     }
 
     public void Escape()
@@ -93,8 +94,7 @@ public class Walls : MonoBehaviour
         // At 20 per second, going from 700 to 50 on the x side takes 650/20 = 32.5 seconds with no
         // hits.
         rect.sizeDelta = Vector2.MoveTowards(rect.sizeDelta, targetSize, Time.fixedDeltaTime * curSpeed);
-        // ifLose makes Lose fire once; it is never cleared here, so a later battle on the same
-        // object cannot lose.
+        // ifLose makes Lose fire once a battle; OnEnable clears it for the next one.
         if (rect.sizeDelta == escapeSize & !ifLose)
         {
             ifLose = true;
