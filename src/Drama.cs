@@ -327,7 +327,7 @@ public class Drama : MonoBehaviour
             {
                 index--;
                 // Backs up over sounds and effects before the line so they play again on load.
-                while (index >= 0 & (curAct.ChildNodes[index].Name == "sound" ||
+                while (index >= 0 && (curAct.ChildNodes[index].Name == "sound" ||
                                      curAct.ChildNodes[index].Name == "effect")) index--;
                 index++;
             }
