@@ -9,8 +9,25 @@ string line;
 GameObject hovered = null;
 while (!Host.quit && (line = Console.ReadLine()) != null)
 {
-    var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-    if (words.Length == 0) continue;
+    try
+    {
+        Command(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+    }
+    catch (Exception e) when (e is FormatException or ArgumentException or IndexOutOfRangeException)
+    {
+        Console.WriteLine("bad command: " + line);
+    }
+}
+
+if (!Host.quit)
+{
+    Application.Quit();
+    Host.Frame();
+}
+
+void Command(string[] words)
+{
+    if (words.Length == 0) return;
     var go = words.Length > 1 && words[0] is "click" or "hover" or "drag" or "trigger" or "collide" or "send"
         ? Host.Find(words[1])
         : null;
@@ -42,7 +59,7 @@ while (!Host.quit && (line = Console.ReadLine()) != null)
             Host.Frame();
             break;
         case var _ when go == null:
-            Console.WriteLine("no such object or command: " + line);
+            Console.WriteLine("no such object or command: " + string.Join(' ', words));
             break;
         case "click":
             Host.Click(go);
@@ -67,12 +84,6 @@ while (!Host.quit && (line = Console.ReadLine()) != null)
             Host.Send(go, words[2]);
             break;
     }
-}
-
-if (!Host.quit)
-{
-    Application.Quit();
-    Host.Frame();
 }
 
 static void Wait(float seconds)
