@@ -171,7 +171,7 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             var file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".xml");
-            return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = path } : null;
+            return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) : null;
         }
     }
 
