@@ -16,7 +16,7 @@ public class Battle : MonoBehaviour
     public GameObject[] rows = new GameObject[3];
     public GunsRow gunsRow;
     public FaceRow faceRow;
-    // With no hits the walls take 32.5 seconds to close, so lasting 30 seconds wins.
+    // With no hits the walls take at least 32.5 seconds to close, so lasting 30 seconds wins.
     public float battleTime = 30;
     private readonly List<string> metIds = new List<string>();
     private GameObject curRow;
