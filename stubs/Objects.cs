@@ -49,9 +49,7 @@ namespace UnityEngine
         public static void print(object message) => Debug.Log(message);
     }
 
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
@@ -60,7 +58,7 @@ namespace UnityEngine
         internal bool done;
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -231,21 +229,24 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => floats[name] = value;
     }
 
-    /// <summary>Velocity moves the body each fixed step; there is no collision detection.</summary>
+    /// <summary>
+    /// Forces are impulses on a body of mass 1; velocity moves it each fixed step; there is no
+    /// collision detection.
+    /// </summary>
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float angularVelocity, drag, angularDrag;
 
         public void AddTorque(float torque, ForceMode2D mode) =>
-            angularVelocity += torque * (mode == ForceMode2D.Impulse ? 1 : Time.fixedDeltaTime) * 180 / Mathf.PI;
+            angularVelocity += torque * 180 / Mathf.PI;
 
         public void AddRelativeForce(Vector2 relativeForce, ForceMode2D mode)
         {
             var turn = transform.eulerAngles.z * Mathf.PI / 180;
             var force = new Vector2(relativeForce.x * (float)Math.Cos(turn) - relativeForce.y * (float)Math.Sin(turn),
                 relativeForce.x * (float)Math.Sin(turn) + relativeForce.y * (float)Math.Cos(turn));
-            velocity += force * (mode == ForceMode2D.Impulse ? 1 : Time.fixedDeltaTime);
+            velocity += force;
         }
 
         internal override void FixedStep()
@@ -262,8 +263,7 @@ namespace UnityEngine
     {
         public Vector3 velocity;
 
-        public void AddRelativeForce(Vector3 force, ForceMode mode) =>
-            velocity += force * (mode == ForceMode.Impulse ? 1 : Time.fixedDeltaTime);
+        public void AddRelativeForce(Vector3 force, ForceMode mode) => velocity += force;
 
         internal override void FixedStep() => transform.position += velocity * Time.fixedDeltaTime;
     }

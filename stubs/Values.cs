@@ -182,6 +182,6 @@ namespace UnityEngine
     public class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
 
     public enum FontStyle { Normal, Bold }
-    public enum ForceMode { Force, Impulse }
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode { Impulse }
+    public enum ForceMode2D { Impulse }
 }
