@@ -13,9 +13,10 @@ public class CameraMove : MonoBehaviour
 
     void OnEnable()
     {
-        // Each enable restarts from the origin with the beams lit, so re-entering the puzzle
-        // always begins from the same place.
+        // Each enable restarts from the origin with the beams lit and sideways thrust locked, so
+        // re-entering the puzzle always begins from the same place.
         transform.position = Vector3.zero;
+        sideMovable = false;
         beams.gameObject.SetActive(true);
         StartCoroutine(Check());
     }

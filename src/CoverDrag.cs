@@ -9,6 +9,7 @@ public class CoverDrag : EventTrigger
 {
     Vector2 deltaPos = Vector2.zero;
     Vector3 originalPos = Vector3.zero;
+    IEnumerator restore;
 
     void Start()
     {
@@ -35,10 +36,9 @@ public class CoverDrag : EventTrigger
         }
         else
         {
-            // A fresh enumerator is passed here, so this stop does not halt an earlier Restore
-            // that is still running.
-            StopCoroutine(Restore());
-            StartCoroutine(Restore());
+            // Stops the earlier Restore that may still be running.
+            if (restore != null) StopCoroutine(restore);
+            StartCoroutine(restore = Restore());
         }
     }
 

@@ -52,13 +52,13 @@ public class EAudio : MonoBehaviour
 
     private void StopAll()
     {
-        // Only the first playing source is muted; if both are playing, the second keeps playing.
+        // Every playing source is muted.
         if (sources[0].isPlaying)
         {
             sources[0].loop = false;
             sources[0].volume = 0;
         }
-        else if (sources[1].isPlaying)
+        if (sources[1].isPlaying)
         {
             sources[1].loop = false;
             sources[1].volume = 0;
@@ -107,7 +107,9 @@ public class EAudio : MonoBehaviour
     
     private IEnumerator BGMFadeOut(AudioSource a)
     {
-        while (a.volume > 0)
+        // Ends early once the source is given a new tune, so the new tune is not faded out.
+        var clip = a.clip;
+        while (a.volume > 0 && a.clip == clip)
         {
             a.volume -= 0.05f;
             yield return new WaitForSeconds(0.1f);

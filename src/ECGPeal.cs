@@ -31,8 +31,7 @@ public class ECGPeal : MonoBehaviour
     IEnumerator FadeIn()
     {
         yield return new WaitForSeconds(6f);
-        // The loop runs until the volume passes 1, which needs AudioSource to cap it at 1.
-        while (source.volume <= 1)
+        while (source.volume < 1)
         {
             yield return new WaitForSeconds(0.5f);
             source.volume += 0.05f;

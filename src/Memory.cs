@@ -46,7 +46,8 @@ public class Memory : MonoBehaviour
 
     public static void AllColliderDisable()
     {
-        foreach (var memory in allMemories) memory.ColliderDisable();
+        foreach (var memory in allMemories)
+            if (memory != null) memory.ColliderDisable();
     }
 
     private void SetStatic(bool ifFace)

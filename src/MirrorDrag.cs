@@ -13,6 +13,7 @@ public class MirrorDrag : EventTrigger {
     public Transform reflectionInner;
     public Transform reflectionOuter;
     public static bool dragable = false;
+    IEnumerator restore;
 
     /// <summary>
     /// Every time the mirror is shown it goes back to the centre, its shadows follow, all pins come
@@ -49,8 +50,8 @@ public class MirrorDrag : EventTrigger {
         else
         {
             // Stops any earlier slide-back so that two coroutines never move the mirror at once.
-            StopCoroutine(Restore());
-            StartCoroutine(Restore());
+            if (restore != null) StopCoroutine(restore);
+            StartCoroutine(restore = Restore());
         }
     }
 

@@ -19,10 +19,8 @@ public class Pin : MonoBehaviour
         set { 
             for(int i=0;i < allPins.Count;i++) {
                 allPins[i].GetComponent<Button>().interactable = value;
-                // The stored flag is set inside the loop, so it keeps its old value while the list
-                // is empty.
-                _interactable = value;
             }
+            _interactable = value;
         }
         get { return _interactable; }
     }

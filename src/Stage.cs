@@ -69,9 +69,10 @@ public class Stage : MonoBehaviour {
 
     public void HideMirror()
     {
-        // Turning the image off and on after setting full black drops any fade still running, so
-        // the screen goes black at once.
+        // Turning the image off and on after setting full black drops any fade still running, and
+        // the alpha that an earlier fade left at 0 goes back to 1, so the screen goes black at once.
         dark.color = new Color(0f,0f,0f,1f);
+        dark.CrossFadeAlpha(1f, 0f, true);
         dark.gameObject.SetActive(false);
         dark.gameObject.SetActive(true);
     }

@@ -18,12 +18,14 @@ public class StageInput : MonoBehaviour
     {
         // The handler is set in Start, so Drama.current must already exist by then.
         _handle();
+        if (Input.GetKeyDown(KeyCode.Escape)) Hint.current.UpdateHint("control0", false, Color.white);
     }
 
     private void FixedUpdate()
     {
-        if (Input.GetKeyDown(KeyCode.Escape)) Hint.current.UpdateHint("control0", false, Color.white);
-        if (Input.GetKeyUp(KeyCode.Escape))
+        // Key presses and releases belong to render frames, which may have no fixed step, so the
+        // count is reset by the key's state.
+        if (!Input.GetKey(KeyCode.Escape))
             pressTime = 0;
         // Counted in fixed steps; at the default 0.02 seconds per step, 100 steps means holding
         // Escape for about 2 seconds.

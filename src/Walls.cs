@@ -36,6 +36,10 @@ public class Walls : MonoBehaviour
         rect.sizeDelta = faceSize;
         targetSize = escapeSize;
         ifLose = false;
+        // A hit's speed and color are reset here too, since disabling stops its coroutine.
+        curSpeed = normalSpeed;
+        GetComponent<Image>().CrossFadeColor(Color.white, 0f, false, false);
+        heart.CrossFadeColor(Color.white, 0f, false, false);
     }
 
     public void Escape()

@@ -67,18 +67,20 @@ public class RuleTests
     }
 
     [Fact]
-    public void FaceWidensTwoBattlesLostAndFacesDealtAfterClowns()
+    public void FaceWidensTwoBattlesLostSpeedResetAndFacesDealtAfterClowns()
     {
         var run = new Run(Saved + "curActId=0_3 sortPointer=7 puzzle_0=true puzzle_1=true").Type(Run.Continue +
             "wait 2.5;press Space;wait 0.1;trigger Heart Gun;wait 2;trigger Heart Gun(Clone);wait 25;show;" +
             Run.Repeat("press Space;wait 1", 4) + "wait 0.1;send HappyClown ReSetMemory;trigger Heart HappyClown;" +
-            "wait 0.1;show;" + Run.Repeat("send SadClown ReSetMemory;trigger Heart SadClown;wait 2", 4) + "wait 20;show;" +
-            "press Space;wait 0.1;send FaceRow0 ReSetMemory;show");
+            "wait 0.1;show;" + Run.Repeat("send SadClown ReSetMemory;trigger Heart SadClown;wait 2", 5) + "wait 20;show;" +
+            "press Space;wait 1;send FaceRow0 ReSetMemory;show");
         Assert.Contains("They caught you.", run.Screens[0]);
         Assert.DoesNotContain("Walls", run.Screens[0]);
         Assert.Contains("image Walls (0.39,1,0.35,1)", run.Screens[1]);
         Assert.Contains("HappyClown sprite HappyClown (1,1,1,1) collider off", run.Screens[1]);
         Assert.Contains("The clowns laugh.", run.Screens[2]);
+        // Lost within two seconds of a hit, the next battle still closes at the normal speed.
+        Assert.Contains("Walls size (683.", run.Screens[3]);
         Assert.Matches("sprite (Face|Escape)Sprite", run.Screens[3]);
     }
 }
