@@ -16,14 +16,14 @@ public class Fork : MonoBehaviour
     public static int curIndex = 1;
     public static string curDestinationId = "0_0";
     public static string targetLog = null;
-    public static Color hignlightColor = new Color(95f / 255f,205f / 255f,228f / 255f);
+    public static Color highlightColor = new Color(95f / 255f,205f / 255f,228f / 255f);
     public static List<Fork> choices = new List<Fork>();
 
     public static void Change()
     {
         // Flips between 0 and 1; the list is expected to hold exactly two choices.
         curIndex = 1 - curIndex;
-        choices[curIndex].SetColor(hignlightColor);
+        choices[curIndex].SetColor(highlightColor);
         choices[1 - curIndex].SetColor(Color.white);
         curDestinationId = choices[curIndex].destinationId;
     }
@@ -59,6 +59,6 @@ public class Fork : MonoBehaviour
         uiText.color = c;
         // The backing panel is shown only when the highlight colour is set, so SetColor decides
         // selection.
-        bg.SetActive(c == hignlightColor);
+        bg.SetActive(c == highlightColor);
     }
 }

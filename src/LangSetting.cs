@@ -45,8 +45,8 @@ public class LangSetting : MonoBehaviour
         curIndex = 1 - curIndex;
         bgs[curIndex].SetActive(true);
         bgs[1 - curIndex].SetActive(false);
-        texts[curIndex].color = Fork.hignlightColor;
-        texts[curIndex].GetComponent<Shadow>().effectColor = Fork.hignlightColor;
+        texts[curIndex].color = Fork.highlightColor;
+        texts[curIndex].GetComponent<Shadow>().effectColor = Fork.highlightColor;
         texts[1 - curIndex].color = Color.white;
         texts[1 - curIndex].GetComponent<Shadow>().effectColor = Color.white;
 
